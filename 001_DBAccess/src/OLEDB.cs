@@ -1,0 +1,6 @@
+namespace DBAccess
+{
+    public abstract class OLEDB : DB
+    {
+    }
+}

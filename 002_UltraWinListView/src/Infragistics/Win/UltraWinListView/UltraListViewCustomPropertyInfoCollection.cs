@@ -7,12 +7,8 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinListView;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Definitions;
-using Infragistics.Win.AppStyling.Runtime;
 
 namespace Infragistics.Win.UltraWinListView
 {

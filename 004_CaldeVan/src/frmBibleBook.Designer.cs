@@ -249,6 +249,7 @@ namespace CaldeVan
             // 
             this.popupSearchContainer.Location = new System.Drawing.Point(0, 0);
             this.popupSearchContainer.Name = "popupSearchContainer";
+            this.popupSearchContainer.Controls.Add(this.splitContainer3);
             this.popupSearchContainer.Size = new System.Drawing.Size(867, 545);
             this.popupSearchContainer.TabIndex = 12;
             // 
@@ -258,6 +259,16 @@ namespace CaldeVan
             this.splitContainer3.Location = new System.Drawing.Point(0, 0);
             this.splitContainer3.Name = "splitContainer3";
             this.splitContainer3.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            // 
+            // splitContainer3.Panel1
+            // 
+            this.splitContainer3.Panel1.Controls.Add(this.txtFind);
+            this.splitContainer3.Panel1.Controls.Add(this.btnSearch);
+            this.splitContainer3.Panel1.Controls.Add(this.lblFound);
+            // 
+            // splitContainer3.Panel2
+            // 
+            this.splitContainer3.Panel2.Controls.Add(this.tabTools);
             this.splitContainer3.Size = new System.Drawing.Size(867, 545);
             this.splitContainer3.SplitterDistance = 80;
             this.splitContainer3.TabIndex = 9;
@@ -269,12 +280,18 @@ namespace CaldeVan
             this.tabTools.Location = new System.Drawing.Point(0, 0);
             this.tabTools.LookAndFeel.SkinName = "Office 2010 Black";
             this.tabTools.Name = "tabTools";
+            this.tabTools.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
+            this.tabThesaurus,
+            this.tabDictionary,
+            this.tabSearchResults});
             this.tabTools.Size = new System.Drawing.Size(867, 461);
             this.tabTools.TabIndex = 1;
             // 
             // tabThesaurus
             // 
             this.tabThesaurus.Name = "tabThesaurus";
+            this.tabThesaurus.Controls.Add(this.grdThesaurus);
+            this.tabThesaurus.Text = "Thesaurus";
             this.tabThesaurus.Size = new System.Drawing.Size(865, 436);
             // 
             // grdThesaurus
@@ -304,6 +321,8 @@ namespace CaldeVan
             // tabDictionary
             // 
             this.tabDictionary.Name = "tabDictionary";
+            this.tabDictionary.Controls.Add(this.rtxtDictionary);
+            this.tabDictionary.Text = "Dictionary";
             this.tabDictionary.Size = new System.Drawing.Size(865, 436);
             // 
             // rtxtDictionary
@@ -319,6 +338,8 @@ namespace CaldeVan
             // tabSearchResults
             // 
             this.tabSearchResults.Name = "tabSearchResults";
+            this.tabSearchResults.Controls.Add(this.grdResults);
+            this.tabSearchResults.Text = "Search Results";
             this.tabSearchResults.Size = new System.Drawing.Size(865, 436);
             // 
             // grdResults

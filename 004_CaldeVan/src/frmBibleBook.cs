@@ -100,12 +100,12 @@ namespace CaldeVan
             return result;
         }
 
-        private void ThesaurusUpdated(object Sender, StatusMessage Fe)
+        private void ThesaurusUpdated(object Sender, Data.StatusMessage Fe)
         {
             MessageBox.Show(Fe.Message);
         }
 
-        private void DictionaryUpdated(object sender, StatusMessage fe)
+        private void DictionaryUpdated(object sender, Data.StatusMessage fe)
         {
             MessageBox.Show(fe.Message);
         }

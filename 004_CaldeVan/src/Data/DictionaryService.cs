@@ -72,7 +72,7 @@ namespace CaldeVan.Data
         {
             if (!DBase.TableExists("Dictionary"))
             {
-                string TBLCommand = "CREATE TABLE Dictionary (Word NVARCHAR(255) PRIMARY KEY, Dictionary NVARCHAR(255), Definition TEXT)";
+                string TBLCommand = "CREATE TABLE Dictionary (Word NVARCHAR(255) PRIMARY KEY, Dictionary NVARCHAR(255), Definition TEXT, PartofSpeech NVARCHAR(255))";
                 DBase.executeDBCommand(TBLCommand);
             }
         }

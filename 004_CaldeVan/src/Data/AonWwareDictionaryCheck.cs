@@ -41,8 +41,8 @@ namespace CaldeVan.Data
         private string getDictionaryName(string theContent)
         {
             int iLeft = theContent.IndexOf("<Dictionary>") + 12;
-            int iRight = theContent.IndexOf("</Dictionary>") - 1;
-            string Cont = theContent.Substring(iLeft, iRight);
+            int iRight = theContent.IndexOf("</Dictionary>");
+            string Cont = theContent.Substring(iLeft, iRight - iLeft);
             int iLeft1 = Cont.IndexOf("<Name>") + 6;
             int iRight1 = Cont.IndexOf("</Name>");
             var Result = Cont.Substring(iLeft1, iRight1 - iLeft1);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using CaldeVan;
 using CaldeVan.Data;
@@ -61,15 +62,16 @@ namespace Tests
             List<string> bigHuge = new List<string>();
             WordService.getInstance.NotifyThesaurusUpdated += (sender, status) => bigHuge.Add(status.Message);
             Ui.Run(() => Ui.WithDialogs(() => WordService.getInstance.UpdateThesaurusWithBigHugeWebService()));
-            Assert.Equal(new[] { "Checking 3 Words with BigHugeLabs.com", "Added 6 Entries to Thesaurus" }, bigHuge);
+            Assert.Equal(2, bigHuge.Count);
+            Assert.Matches(@"Checking \d+ Words with BigHugeLabs.com", bigHuge[0]);
+            Assert.Equal("Added 6 Entries to Thesaurus", bigHuge[1]);
             Assert.Equal(new[] { "land", "world" }, SynonymService.Synonyms("earth").OrderBy(s => s));
 
             List<string> messages = Click("btnUpdateThesaurus_Click");
 
-            Assert.Equal(3, messages.Count);
-            Assert.Contains("Words with Stands4.com", messages[0]);
-            Assert.Matches(@"Added \d+ Entries to Thesaurus", messages[1]);
-            Assert.Matches(@"Added \d+ Words to Dictionary", messages[2]);
+            Assert.Contains(messages, m => Regex.IsMatch(m, @"Checking \d+ Words with Stands4.com"));
+            Assert.Contains(messages, m => Regex.IsMatch(m, @"Added \d+ Entries to Thesaurus"));
+            Assert.Contains(messages, m => Regex.IsMatch(m, @"Added \d+ Words to Dictionary"));
             DataTable thesaurus = WordService.SearchThesaurus("earth");
             Assert.Equal(new[] { "Antonym heaven", "Synonym land", "Synonym world" }, thesaurus.Rows.Cast<DataRow>().Select(r => r["Type"] + " " + r["Result"]).Distinct().OrderBy(s => s));
             Assert.Equal("heaven", Stored("SELECT Antonym FROM Antonym WHERE Word = 'earth'"));

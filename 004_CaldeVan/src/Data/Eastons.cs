@@ -40,9 +40,9 @@ namespace CaldeVan.Data
         public void SetImportFile(string FileName)
         {
             _FileContent = File.ReadAllText(FileName);
-            if (_FileContent.IndexOf("</INFORMATION>") > 0)
+            if (_FileContent.IndexOf("<INFORMATION>") > 0)
             {
-                _FileContent = _FileContent.Substring(_FileContent.IndexOf("</INFORMATION>") + "</INFORMATION>".Length);
+                _FileContent = _FileContent.Substring(_FileContent.IndexOf("<INFORMATION>") + "<INFORMATION>".Length);
                 _FileContent = _FileContent.Substring(0, _FileContent.IndexOf("</dictionary>"));
                 _FileContent = _FileContent.Replace("<reflink target=" + '"' + "XXX" + '"' + ">", "");
                 _FileContent = _FileContent.Replace("</reflink>", "");
@@ -55,8 +55,8 @@ namespace CaldeVan.Data
             {
                 //we need the id
                 Int32 sPos = TheSection.IndexOf("id=") + 4;
-                Int32 ePos = TheSection.IndexOf(string.Format("{0}>", '\"'));
-                string theID = TheSection.Substring(sPos, ePos - sPos);
+                Int32 ePos = TheSection.IndexOf(string.Format("{0}>", '\"'), sPos);
+                string theID = TheSection.Substring(sPos, ePos - sPos).ToLower();
                 string[] splitContent = TheSection.Split(new string[] { "<description>" }, StringSplitOptions.None);
                 StringBuilder strDesc = new StringBuilder();
                 foreach (var result in splitContent)

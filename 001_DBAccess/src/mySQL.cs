@@ -154,6 +154,7 @@ namespace DBAccess
                     {
                         Adapter.SelectCommand = new MySqlCommand(strSQL, _DBConnection);
                         Adapter.Fill(dtResult);
+                        dtResult.TableName = "Result";
                     }
                     catch (Exception)
                     {

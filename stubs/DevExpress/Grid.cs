@@ -217,6 +217,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             List<GridColumn> shown = Columns.Where(c => c.Visible && table.Columns.Contains(c.FieldName)).ToList();
             foreach (GridColumn column in shown)
                 grid.Columns.Add(column.FieldName, column.Caption);
+            if (grid.Columns.Count > 0)
+                grid.Columns[grid.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 
             IEnumerable<DataRow> rows = table.Rows.Cast<DataRow>();
             List<GridColumn> sorted = Columns

@@ -64,7 +64,7 @@ namespace UpdateServer
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
-                ThreadPool.QueueUserWorkItem(state => Serve(client));
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
 
@@ -91,23 +91,27 @@ namespace UpdateServer
                 return string.Concat(md5.ComputeHash(File.ReadAllBytes(file)).Select(b => b.ToString("x2")));
         }
 
+        /// <summary>Answers the requests of one connection until the client closes it.</summary>
         private static void Serve(TcpClient client)
         {
             using (client)
             {
                 NetworkStream stream = client.GetStream();
                 StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                string request = reader.ReadLine() ?? "";
-                while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                string request;
+                while (!string.IsNullOrEmpty(request = reader.ReadLine()))
+                {
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 
-                string target = request.Split(' ').Length > 1 ? request.Split(' ')[1] : "/";
-                Uri uri = new Uri(target.StartsWith("http") ? target : "http://localhost" + target);
-                Console.WriteLine(uri);
-                byte[] body = Answer(uri, out string type, out int status);
-                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") +
-                    "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-                stream.Write(head, 0, head.Length);
-                stream.Write(body, 0, body.Length);
+                    string target = request.Split(' ').Length > 1 ? request.Split(' ')[1] : "/";
+                    Uri uri = new Uri(target.StartsWith("http") ? target : "http://localhost" + target);
+                    Console.WriteLine(uri);
+                    byte[] body = Answer(uri, out string type, out int status);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") +
+                        "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(body, 0, body.Length);
+                }
             }
         }
 

@@ -105,9 +105,12 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get { return caption ?? FieldName; } set { caption = value; view.Refresh(); } }
         public RepositoryItemRichTextEdit ColumnEdit { get { return columnEdit; } set { columnEdit = value; view.Refresh(); } }
 
+        internal bool FitsContent { get; private set; }
+
         public void BestFit()
         {
-            view.BestFit(this);
+            FitsContent = true;
+            view.Refresh();
         }
     }
 
@@ -195,19 +198,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             Refresh();
         }
 
-        internal void BestFit(GridColumn column)
-        {
-            DataGridViewColumn shown = GridControl?.Grid.Columns[column.FieldName];
-            if (shown != null)
-                shown.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-        }
-
         /// <summary>Fills the grid with the visible columns and the rows in sort order.</summary>
         internal void Refresh()
         {
-            DataTable table = Table;
             if (sortLock > 0 || GridControl == null || GridControl.MainView != this)
                 return;
+            DataTable table = Table;
             DataGridView grid = GridControl.Grid;
             grid.Rows.Clear();
             grid.Columns.Clear();
@@ -216,7 +212,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
             List<GridColumn> shown = Columns.Where(c => c.Visible && table.Columns.Contains(c.FieldName)).ToList();
             foreach (GridColumn column in shown)
+            {
                 grid.Columns.Add(column.FieldName, column.Caption);
+                if (column.FitsContent)
+                    grid.Columns[column.FieldName].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+            }
             if (grid.Columns.Count > 0)
                 grid.Columns[grid.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 

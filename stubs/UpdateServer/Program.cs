@@ -103,7 +103,8 @@ namespace UpdateServer
                 {
                     while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 
-                    string target = request.Split(' ').Length > 1 ? request.Split(' ')[1] : "/";
+                    string[] parts = request.Split(' ');
+                    string target = parts.Length > 1 ? parts[1] : "/";
                     Uri uri = new Uri(target.StartsWith("http") ? target : "http://localhost" + target);
                     Console.WriteLine(uri);
                     byte[] body = Answer(uri, out string type, out int status);

@@ -149,11 +149,11 @@ namespace CaldeVan
             ImportBibleBook book = null;
             foreach (string line in File.ReadAllLines(FileName))
             {
-                Match verse = Regex.Match(line, @"^(\d+)\t(.*)$");
                 if (line.Trim() == String.Empty)
                 {
                     continue;
                 }
+                Match verse = Regex.Match(line, @"^(\d+)\t(.*)$");
                 if (book != null && Regex.IsMatch(line, @"^Chapter \d+\s*$"))
                 {
                     book.IncChapter();

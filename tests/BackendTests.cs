@@ -99,6 +99,42 @@ namespace Tests
             Assert.Equal(-1, db.executeDBCommandRowsAffected("DELETE FROM Missing"));
         }
 
+        /// <summary>
+        /// The parameterless mySQL and ODBC constructors read the program's config, found beside
+        /// DBAccess.dll; so they run in a domain of their own, over a copy of this build and a
+        /// config naming the test server. Every instance after the first must read it too.
+        /// </summary>
+        [Fact]
+        public void EveryConfigBuiltConnectionReadsTheSettings()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dbaccess-config-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            foreach (string dll in Directory.GetFiles(ProgramData.Folder, "*.dll"))
+                File.Copy(dll, Path.Combine(folder, Path.GetFileName(dll)));
+            string settings = string.Concat(new[] { "dbServer SERVER", "dbName DATABASE", "dbUserName USER", "dbPassword PASSWORD" }
+                .Select(pair => pair.Split(' ')).Select(pair => "<setting name=\"" + pair[0] + "\"><value>" + Setting(pair[1]) + "</value></setting>"));
+            File.WriteAllText(Path.Combine(folder, "Program.exe.config"), "<configuration><userSettings><Settings>" + settings + "</Settings></userSettings></configuration>");
+
+            AppDomain domain = AppDomain.CreateDomain("config", null, new AppDomainSetup { ApplicationBase = folder });
+            try
+            {
+                domain.DoCallBack(QueryThroughSecondInstances);
+                Assert.Equal(new[] { Setting("DATABASE"), Setting("DATABASE") }, (string[])domain.GetData("databases"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static void QueryThroughSecondInstances()
+        {
+            new mySQL();
+            new ODBC();
+            AppDomain.CurrentDomain.SetData("databases", new[] { new mySQL().getScalarString("SELECT DATABASE()"), new ODBC().getScalarString("SELECT DATABASE()") });
+        }
+
         [Fact]
         public void EachSQLiteConstructorReachesItsFileAndShrinkKeepsTheData()
         {

@@ -51,8 +51,7 @@ namespace DBAccess
         protected string _errorAlertEmailAddress;
         protected string _errorSMTPServer;
         /// <summary>
-        /// Static, so shared by every instance. The parameterless ODBC constructor reads settings
-        /// only while Config is still null.
+        /// Static, so shared by every instance.
         /// </summary>
         protected static ConfigReader Config;
         protected static ErrorReporter Reporter;
@@ -140,23 +139,15 @@ namespace DBAccess
 
         #region "Code Region -> CONSTRUCTORS/DESTROYERS/ETC. -> CONSTRUCTORS"
         #region "Code Region -> CONSTRUCTORS/DESTROYERS/ETC. -> CONSTRUCTORS -> PUBLIC"
-        /// <summary>
-        /// This block runs only while the static Config is null. Once any constructor has set
-        /// Config, later instances from this constructor leave the server, database and credential
-        /// fields unset.
-        /// </summary>
         public ODBC()
         {
             //Set the properties using the Config Object
-            if (Config == null)
-            {
-                ODBC.Config = ConfigReader.getInstance;
+            if (Config == null) ODBC.Config = ConfigReader.getInstance;
 
-                _DBServer = ConfigReader.dbServer;
-                _DatabaseName = ConfigReader.dbName;
-                _DBUserName = ConfigReader.dbUserName;
-                _DBPassword = ConfigReader.dbPassword;
-            }
+            _DBServer = ConfigReader.dbServer;
+            _DatabaseName = ConfigReader.dbName;
+            _DBUserName = ConfigReader.dbUserName;
+            _DBPassword = ConfigReader.dbPassword;
             if (ODBC.Reporter == null)
             {
                 ODBC.Reporter = ErrorReporter.getInstance;

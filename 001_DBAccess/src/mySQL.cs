@@ -13,14 +13,11 @@ namespace DBAccess
 
         public mySQL()
         {
-            if (Config == null)
-            {
-                Config = ConfigReader.getInstance;
-                _DBServer = ConfigReader.dbServer;
-                _DatabaseName = ConfigReader.dbName;
-                _DBUserName = ConfigReader.dbUserName;
-                _DBPassword = ConfigReader.dbPassword;
-            }
+            if (Config == null) Config = ConfigReader.getInstance;
+            _DBServer = ConfigReader.dbServer;
+            _DatabaseName = ConfigReader.dbName;
+            _DBUserName = ConfigReader.dbUserName;
+            _DBPassword = ConfigReader.dbPassword;
 
             if (Reporter == null)
             {

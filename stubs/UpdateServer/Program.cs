@@ -145,7 +145,7 @@ namespace UpdateServer
 
             if (word == null || !words.TryGetValue(word.ToLowerInvariant(), out string[] entry))
                 return new byte[0];
-            string term = WebUtility.HtmlEncode(word), definition = WebUtility.HtmlEncode(entry[1]), part = entry[2];
+            string term = XmlText(word), definition = XmlText(entry[1]), part = entry[2];
             string[] synonyms = entry[3].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string[] antonyms = entry[4].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             string answer;
@@ -167,6 +167,12 @@ namespace UpdateServer
                     "</synonyms><antonyms>" + string.Join(",", antonyms) + "</antonyms>" : "") + "</result></results>\n";
             }
             return Encoding.UTF8.GetBytes(answer);
+        }
+
+        /// <summary>Escapes only what XML text needs: ampersands and angle brackets.</summary>
+        private static string XmlText(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
         private static string Query(Uri uri, string name)

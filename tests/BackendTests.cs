@@ -76,9 +76,10 @@ namespace Tests
             DataTable names = db.Query("SELECT Name FROM " + table + " ORDER BY ID");
             Assert.Equal("Result", names.TableName);
             Assert.Equal(new[] { "one", "two", "three", "four", "FIVE" }, names.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
-            DataSet set = db.Query(Queue("SELECT * FROM " + table, "SELECT * FROM Missing", "SELECT COUNT(*) FROM " + table), Queue("All", "Count"));
+            DataSet set = db.Query(Queue("SELECT * FROM " + table, "SELECT * FROM Missing", "SELECT COUNT(*) FROM " + table), Queue("All", "Missing", "Count"));
             Assert.Equal(new[] { "All", "Count" }, set.Tables.Cast<DataTable>().Select(t => t.TableName));
             Assert.Equal(5, set.Tables["All"].Rows.Count);
+            Assert.Equal(5, Convert.ToInt32(set.Tables["Count"].Rows[0][0]));
             Assert.Equal(5, db.getScalarInteger("SELECT COUNT(*) FROM " + table));
             Assert.Equal(new DateTime(2021, 6, 7, 8, 9, 10), db.getScalarDate("SELECT Made FROM " + table + " WHERE ID = 5"));
             Assert.Equal("two", db.getScalarString("SELECT Name FROM " + table + " WHERE ID = 2"));
@@ -100,39 +101,27 @@ namespace Tests
         }
 
         /// <summary>
-        /// The parameterless mySQL and ODBC constructors read the program's config, found beside
-        /// DBAccess.dll; so they run in a domain of their own, over a copy of this build and a
-        /// config naming the test server. Every instance after the first must read it too.
+        /// The parameterless constructors read the program's config, found beside DBAccess.dll; so
+        /// they run in a domain of their own, with a config naming the test server and holding a
+        /// comment. Every instance after the first must read it too, and SQL Server gets the
+        /// configured login.
         /// </summary>
         [Fact]
         public void EveryConfigBuiltConnectionReadsTheSettings()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "dbaccess-config-" + Guid.NewGuid());
-            Directory.CreateDirectory(folder);
-            foreach (string dll in Directory.GetFiles(ProgramData.Folder, "*.dll"))
-                File.Copy(dll, Path.Combine(folder, Path.GetFileName(dll)));
             string settings = string.Concat(new[] { "dbServer SERVER", "dbName DATABASE", "dbUserName USER", "dbPassword PASSWORD" }
                 .Select(pair => pair.Split(' ')).Select(pair => "<setting name=\"" + pair[0] + "\"><value>" + Setting(pair[1]) + "</value></setting>"));
-            File.WriteAllText(Path.Combine(folder, "Program.exe.config"), "<configuration><userSettings><Settings>" + settings + "</Settings></userSettings></configuration>");
+            string[] answers = (string[])Domain.Run("<configuration><userSettings><Settings><!-- the test server -->" + settings + "</Settings></userSettings></configuration>", QueryThroughSecondInstances);
 
-            AppDomain domain = AppDomain.CreateDomain("config", null, new AppDomainSetup { ApplicationBase = folder });
-            try
-            {
-                domain.DoCallBack(QueryThroughSecondInstances);
-                Assert.Equal(new[] { Setting("DATABASE"), Setting("DATABASE") }, (string[])domain.GetData("databases"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(folder, true);
-            }
+            Assert.Equal(new[] { Setting("DATABASE"), Setting("DATABASE") }, answers.Take(2));
+            Assert.EndsWith(";User Id=" + Setting("USER") + ";Password=" + Setting("PASSWORD"), answers[2]);
         }
 
         private static void QueryThroughSecondInstances()
         {
             new mySQL();
             new ODBC();
-            AppDomain.CurrentDomain.SetData("databases", new[] { new mySQL().getScalarString("SELECT DATABASE()"), new ODBC().getScalarString("SELECT DATABASE()") });
+            AppDomain.CurrentDomain.SetData("result", new[] { new mySQL().getScalarString("SELECT DATABASE()"), new ODBC().getScalarString("SELECT DATABASE()"), new MSSQL().ConnectionString });
         }
 
         [Fact]

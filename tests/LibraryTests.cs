@@ -28,6 +28,14 @@ namespace Tests
             Assert.Equal("", ConfigReader.dbUserName);
             Assert.False(ConfigReader.dbIntegratedSecurity);
             Assert.False(ConfigReader.ConfigValueExists("dbPassword"));
+
+            Assert.Equal("|localhost", Domain.Run("<configuration />", ReadDefaults));
+        }
+
+        private static void ReadDefaults()
+        {
+            ConfigReader config = ConfigReader.getInstance;
+            AppDomain.CurrentDomain.SetData("result", ConfigReader.dbType + "|" + ConfigReader.ErrorReportSMTPServer);
         }
 
         private static string MakeForm(string password)
@@ -92,6 +100,15 @@ namespace Tests
                 Assert.Equal("errors@reports.example", mail.ToAddresses.Single().Address);
                 Assert.Contains("NoSuchTable", mail.MessageParts[0].BodyData);
                 Assert.Contains("An Error Occured for : " + Environment.UserName, mail.MessageParts[0].BodyData);
+
+                // Reported before anything made the reporter.
+                Func<bool> reported = () => smtp.ReceivedEmail.Any(m => m.MessageParts[0].BodyData.Contains("Reported first"));
+                Domain.Run("<configuration><userSettings /></configuration>", () => ErrorReporter.sendErrorReport("Reported first"), () =>
+                {
+                    for (int i = 0; i < 100 && !reported(); i++)
+                        Thread.Sleep(100);
+                });
+                Assert.True(reported());
             }
             finally
             {

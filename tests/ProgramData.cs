@@ -52,7 +52,7 @@ namespace Tests
                 "CREATE TABLE Dictionary (Word NVARCHAR(255) PRIMARY KEY, Dictionary NVARCHAR(255), Definition TEXT, PartofSpeech NVARCHAR(255));" +
                 "CREATE TABLE Synonym (Word NVARCHAR(255), Synonym NVARCHAR(255));" +
                 "CREATE TABLE Antonym (Word NVARCHAR(255), Antonym NVARCHAR(255));" +
-                "INSERT INTO Dictionary VALUES ('light', 'Test', 'That which makes things <b>visible</b>.', 'noun');" +
+                "INSERT INTO Dictionary VALUES ('light', 'Test', 'That which makes things <b>visible</b>.', 'noun'), ('firmament', 'Test', 'The vault of the sky.', 'noun');" +
                 "INSERT INTO Synonym VALUES ('light', 'radiance'), ('light', 'brightness');" +
                 "INSERT INTO Antonym VALUES ('light', 'darkness');");
         }

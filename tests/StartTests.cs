@@ -66,16 +66,18 @@ namespace Tests
                 first.Kill();
                 first.WaitForExit();
             }
-            foreach (string zip in Directory.GetFiles(folder, "*.zip"))
-                File.Delete(zip);
+            // Each zip is deleted once the file it brought is in place.
+            Assert.Empty(Directory.GetFiles(folder, "*.zip"));
             DateTime bibleWritten = File.GetLastWriteTimeUtc(Path.Combine(folder, "Bibles.db"));
+            DateTime concordanceWritten = File.GetLastWriteTimeUtc(Path.Combine(folder, "Concordance.db"));
 
+            // The built concordance no longer has the published hash, so it is fetched and built again.
             Process second = Start(folder);
             try
             {
-                WaitFor(() => File.Exists(Path.Combine(folder, "Concordance.zip")) && ConcordanceBuilt(folder), second);
-                Assert.False(File.Exists(Path.Combine(folder, "Bible.zip")));
+                WaitFor(() => File.GetLastWriteTimeUtc(Path.Combine(folder, "Concordance.db")) != concordanceWritten && ConcordanceBuilt(folder), second);
                 Assert.Equal(bibleWritten, File.GetLastWriteTimeUtc(Path.Combine(folder, "Bibles.db")));
+                Assert.Empty(Directory.GetFiles(folder, "*.zip"));
             }
             finally
             {

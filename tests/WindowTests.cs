@@ -151,6 +151,10 @@ namespace Tests
                     ((DataTable)Ui.Field<GridControl>(window, "grdResults").DataSource).Rows.Cast<DataRow>().First(r => (string)r["Book"] == "Genesis")["VerseText"]);
                 Assert.Equal("And God said, Let there be light: and there was light.", Shown(results, "VerseText")[0]);
                 Assert.Equal("Found : 3", Ui.Field<Label>(window, "lblFound").Text);
+
+                Search(window, "God");
+                Assert.Contains("In the beginning <B>God</B> created the heaven and the earth.",
+                    ((DataTable)Ui.Field<GridControl>(window, "grdResults").DataSource).Rows.Cast<DataRow>().Select(r => (string)r["VerseText"]));
             });
         }
 
@@ -195,6 +199,17 @@ namespace Tests
 
             Assert.True(new DBAccess.SQLite("Bible", "Concordance").TableExists("TSTConcordanceWords"));
             Assert.True(WordService.Exists("beginning"));
+            ProgramData.Execute("Dictionary.db", "INSERT INTO WordList (Word) VALUES (NULL)");
+            try
+            {
+                WordService.Refresh();
+                Assert.Contains("", WordService.Words());
+            }
+            finally
+            {
+                ProgramData.Execute("Dictionary.db", "DELETE FROM WordList WHERE Word IS NULL");
+                WordService.Refresh();
+            }
             Concordance stored = new Concordance("TST", 1);
             Assert.True(stored.TranslationConcordanceExists());
             BibleTranslation reloaded = new BibleTranslation("TST");

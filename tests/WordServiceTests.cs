@@ -75,6 +75,27 @@ namespace Tests
             DataTable thesaurus = WordService.SearchThesaurus("earth");
             Assert.Equal(new[] { "Antonym heaven", "Synonym land", "Synonym world" }, thesaurus.Rows.Cast<DataRow>().Select(r => r["Type"] + " " + r["Result"]).Distinct().OrderBy(s => s));
             Assert.Equal("heaven", Stored("SELECT Antonym FROM Antonym WHERE Word = 'earth'"));
+            Assert.Contains("firmament", WordService.Words());
+
+            AntonymService.getInstance.AddEntry(new AntonymEntry("first", "last"));
+            AntonymService.SaveWords();
+            AntonymService.Refresh();
+            Assert.Equal("2", Stored("SELECT COUNT(*) FROM Antonym WHERE 'last' IN (Word, Antonym)"));
+        }
+
+        [Fact]
+        public void D_DictionaryServiceMakesItsTableOnAFreshDatabase()
+        {
+            Assert.Equal("True A pause.", Domain.Run("<configuration><userSettings /></configuration>", SaveToAFreshDictionary));
+        }
+
+        private static void SaveToAFreshDictionary()
+        {
+            DictionaryService service = DictionaryService.getInstance;
+            service.AddEntry(new DictionaryEntry("selah", "Test", "A pause."));
+            bool saved = DictionaryService.SaveWords();
+            DictionaryService.Refresh();
+            AppDomain.CurrentDomain.SetData("result", saved + " " + service.Definition("selah"));
         }
 
         [Fact]

@@ -84,6 +84,8 @@ namespace DBAccess
 
             //Place holder for setting variables
             _settings = new Dictionary<string, string>();
+            // A config without a userSettings section gives no settings, so every default applies.
+            if (xconfigSettings == null) return;
 
             //Start at the first child node and begin processing the child nodes
             foreach (XmlNode child in xconfigSettings.ChildNodes)
@@ -93,8 +95,8 @@ namespace DBAccess
                 foreach (XmlNode grandchild in child.ChildNodes)
                 {
                     // The first attribute is taken as the setting name, so name has to come before
-                    // serializeAs in the element.
-                    if (grandchild.Attributes.Count > 0)
+                    // serializeAs in the element. A comment has no attributes and is skipped.
+                    if (grandchild.Attributes != null && grandchild.Attributes.Count > 0)
                     {
                         // Dictionary.Add below throws on a duplicate name, including the same name
                         // in two groups, and that stops the whole load.
@@ -163,9 +165,9 @@ namespace DBAccess
             // File.Exists("") is false, so finding no file lands here.
             if (! File.Exists(fileName))
             {
-                // FullName is the assembly display name, including its version and culture parts.
-                // The result is a relative path.
-                fileName = Assembly.GetExecutingAssembly().FullName + ".exe.config";
+                // The assembly's simple name, without version or culture. The result is a relative
+                // path.
+                fileName = Assembly.GetExecutingAssembly().GetName().Name + ".exe.config";
             }
             return fileName;
         }

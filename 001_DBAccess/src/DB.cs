@@ -230,7 +230,7 @@ namespace DBAccess
             try
             {
                 // Every member opens only when needed and closes before returning, so no
-                // connection is held between calls. TableExists and ShowTables are the exceptions.
+                // connection is held between calls.
                 if (_DBConnection.State != ConnectionState.Open)
                 {
                     _DBConnection.Open();
@@ -306,15 +306,15 @@ namespace DBAccess
             return retVal;
         }
         /// <summary>
-        /// A failed query is skipped and the rest still run. A name is dequeued only for a success,
-        /// so names pair with successful queries in order. If three queries run and the second
-        /// fails, the first two names are used and the third stays queued. Both queues are
-        /// consumed.
+        /// A failed query is reported and skipped, and the rest still run. Each query uses up its
+        /// name, so names pair with queries in order: if the second of three fails, the first and
+        /// third names are used. Both queues are consumed.
         /// </summary>
         public override DataSet Query(Queue<string> SQL, Queue<string> TableNames)
         {
             //Conduct a database query transaction
             var ds = new DataSet();
+            var sqlString = "";
 
             try
             {
@@ -329,7 +329,7 @@ namespace DBAccess
                 {
                     // "Empty" doubles as the failure marker that is checked after the inner try.
                     var dt = new DataTable("Empty");
-                    var sqlString = SQL.Dequeue();
+                    sqlString = SQL.Dequeue();
 
                     //Ignore any empty entries that fail to return
                     //a response. This prevents an early abort in case
@@ -341,9 +341,11 @@ namespace DBAccess
                         DA.Fill(dt);
                         dt.TableName = "Result";
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         dt.TableName = "Empty";
+                        TableNames.Dequeue();
+                        ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + sqlString + "\r\n" + ex.Message);
                     }
 
                     if (dt.TableName != "Empty")
@@ -361,7 +363,7 @@ namespace DBAccess
             }
             catch (System.Exception ex)
             {
-                ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + SQL + "\r\n" + ex.Message);
+                ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + sqlString + "\r\n" + ex.Message);
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -404,7 +406,7 @@ namespace DBAccess
             catch (System.Exception ex)
             {
                 retVal = -1;
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -448,7 +450,7 @@ namespace DBAccess
             catch (System.Exception ex)
             {
                 retVal = new DateTime(1900, 1, 1);
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -490,7 +492,7 @@ namespace DBAccess
             catch (System.Exception ex)
             {
                 retVal = "Error";
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message);
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -639,7 +641,9 @@ namespace DBAccess
                     if (incAutoIncrement)
                     {
                         DBCmd.CommandText = "SELECT @@IDENTITY AS IDNUMBER";
-                        intIdentity = Convert.ToInt32(DBCmd.ExecuteScalar());
+                        // NULL while no statement of the session has made an identity.
+                        var identity = DBCmd.ExecuteScalar();
+                        if (!(identity is DBNull)) intIdentity = Convert.ToInt32(identity);
                     }
                 }
 
@@ -807,9 +811,6 @@ namespace DBAccess
             }
             return RetVal;
         }
-        /// <summary>
-        /// Leaves the connection open. The next member's state check reuses it.
-        /// </summary>
         public override Boolean TableExists(string TableName)
         {
             Boolean RetVal = false;
@@ -822,6 +823,7 @@ namespace DBAccess
 
             // The restriction slots are catalog, schema and table name, and null means no filter.
             DataTable dt = _DBConnection.GetSchema("TABLES", new string[] { null, null, TableName });
+            _DBConnection.Close();
             if (dt.Rows.Count > 0)
             {
                 RetVal = true;
@@ -835,8 +837,8 @@ namespace DBAccess
             {
                 _DBConnection.Open();
             }
-            // Also leaves the connection open.
             var TablesDT = _DBConnection.GetSchema("Tables");
+            _DBConnection.Close();
             return TablesDT;
         }
         #endregion

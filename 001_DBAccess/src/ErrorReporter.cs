@@ -85,10 +85,9 @@ namespace DBAccess
         #endregion
 
         /// <summary>
-        /// Static, but the address and server are set only once getInstance has run. Before that
-        /// they are null, MailMessage throws and no mail goes out. The same address is sender and
-        /// recipient. Every exception is swallowed, so calling this from a catch block never
-        /// throws.
+        /// Static; it makes the instance first if none exists, which reads the address and server.
+        /// The same address is sender and recipient. Every exception is swallowed, so calling this
+        /// from a catch block never throws.
         /// </summary>
         public static void sendErrorReport(string ErrorReport,string CC="", string MsgSubject="Application Error")
         {
@@ -100,7 +99,7 @@ namespace DBAccess
             //Write an email 
             try
             {
-
+                ErrorReporter Reporter = getInstance;
                 var StrBuilder = new StringBuilder();
                 StrBuilder.Append("An Error Occured for : " + DBFactory.Factory.currentUser() + " - \r\n");
                 StrBuilder.Append(ErrorReport);
@@ -112,7 +111,9 @@ namespace DBAccess
 
                 var SMTP = new SmtpClient(_SMTPServer);
                 // A new client per call, because one SmtpClient cannot start another SendAsync
-                // while one is running. Send failures are not reported back.
+                // while one is running. Send failures are not reported back. Both are disposed
+                // once the send ends.
+                SMTP.SendCompleted += (sender, e) => { Msg.Dispose(); SMTP.Dispose(); };
                 SMTP.SendAsync(Msg, null);
             }
             catch

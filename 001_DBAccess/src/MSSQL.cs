@@ -36,7 +36,14 @@ namespace DBAccess
                 Reporter = ErrorReporter.getInstance;
             }
 
-            _ConnectionString = "Data Source=" + _DBServer + ";Initial Catalog=" + _DatabaseName + ";Integrated Security=True";
+            if ((_DBUserName == "") && (_DBPassword == ""))
+            {
+                _ConnectionString = "Data Source=" + _DBServer + ";Initial Catalog=" + _DatabaseName + ";Integrated Security=True";
+            }
+            else
+            {
+                _ConnectionString = "Data Source=" + _DBServer + ";Initial Catalog=" + _DatabaseName + ";User Id=" + _DBUserName + ";Password=" + _DBPassword;
+            }
             _DBConnection = new System.Data.SqlClient.SqlConnection();
             _DBConnection.ConnectionString = _ConnectionString;
         }
@@ -170,7 +177,7 @@ namespace DBAccess
         public override System.Data.DataSet Query(Queue<string> SQL, Queue<string> TableNames)
         {
             DataSet _QueryResults = new DataSet();
-            
+            String SQLNext = "";
             try
             {
 
@@ -180,16 +187,18 @@ namespace DBAccess
                 while (SQL.Count > 0)
                 {
                     DataTable _result = new DataTable("Empty");
-                    String SQLNext = SQL.Dequeue();
+                    SQLNext = SQL.Dequeue();
                     try
                     {
                         _dbadapter.SelectCommand = new SqlCommand(SQLNext, _DBConnection);
                         _dbadapter.Fill(_result);
                         _result.TableName = "Result";
                     }
-                    catch (Exception)
+                    catch (Exception Ex)
                     {
                         _result.TableName = "Empty";
+                        TableNames.Dequeue();
+                        ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query Batch\r\n" + SQLNext + "\r\n" + Ex.Message, "", "Application Error");
                     }
                     finally
                     {
@@ -204,7 +213,7 @@ namespace DBAccess
             }
             catch (Exception Ex)
             {
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query Batch\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
+                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query Batch\r\n" + SQLNext + "\r\n" + Ex.Message, "", "Application Error");
             }
             finally
             {
@@ -232,7 +241,7 @@ namespace DBAccess
             catch (Exception Ex)
             {
                 _answer = -1;
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
             }
             finally
             {
@@ -260,7 +269,7 @@ namespace DBAccess
             catch (Exception Ex)
             {
                 _answer = new DateTime(1900, 1, 1);
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
             }
             finally
             {
@@ -288,7 +297,7 @@ namespace DBAccess
             catch (Exception Ex)
             {
                 _answer = "Error";
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + Ex.Message, "", "Application Error");
             }
             finally
             {
@@ -385,7 +394,9 @@ namespace DBAccess
                     if (incAutoIncrement)
                     {
                         _SQLCommand.CommandText = "SELECT @@IDENTITY AS IDNUMBER";
-                        intIdentity = Convert.ToInt32(_SQLCommand.ExecuteScalar());
+                        // NULL while no statement of the session has made an identity.
+                        object _identity = _SQLCommand.ExecuteScalar();
+                        if (!(_identity is DBNull)) intIdentity = Convert.ToInt32(_identity);
                     }
                 }
                 _answer = true;
@@ -511,6 +522,7 @@ namespace DBAccess
         {
             if (_DBConnection.State != ConnectionState.Open) { _DBConnection.Open(); }
             DataTable _result = _DBConnection.GetSchema("Tables");
+            _DBConnection.Close();
             return _result;
         }
         
@@ -525,6 +537,7 @@ namespace DBAccess
 
             if (_DBConnection.State != ConnectionState.Open) { _DBConnection.Open(); }
             DataTable _schematable = _DBConnection.GetSchema("TABLES", new string[3] {null,null,TableName});
+            _DBConnection.Close();
             if (_schematable.Rows.Count > 0)
             {
                 _result = true;
@@ -538,17 +551,20 @@ namespace DBAccess
 
             try
             {
-                SqlBulkCopy _bulkcopy = new SqlBulkCopy(_ConnectionString);
-                _bulkcopy.BatchSize = 100;
-                _bulkcopy.BulkCopyTimeout = 5;
-                _bulkcopy.DestinationTableName = Data.TableName;
-                _bulkcopy.WriteToServer(Data);
-                _bulkcopy.Close();
+                using (SqlBulkCopy _bulkcopy = new SqlBulkCopy(_ConnectionString))
+                {
+                    _bulkcopy.BatchSize = 100;
+                    _bulkcopy.BulkCopyTimeout = 5;
+                    _bulkcopy.DestinationTableName = Data.TableName;
+                    _bulkcopy.WriteToServer(Data);
+                    _bulkcopy.Close();
+                }
                 _result = true;
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
                 _result = false;
+                ErrorReporter.sendErrorReport("Unable to Process SQL Server Bulk Copy\r\n" + Data.TableName + "\r\n" + Ex.Message, "", "Application Error");
             }
             return _result;
         }

@@ -20,14 +20,16 @@ namespace DBAccess
 
             try
             {
-                var pdfFile = new iTextSharp.text.pdf.PdfReader(PDFFileName);
-                var PDFFields = pdfFile.AcroFields;
-
-                //Pull the form fields from the PDF
-                var fields = PDFFields.Fields.Keys.AsEnumerable().ToList();
-                foreach (string fieldKey in fields)
+                using (var pdfFile = new iTextSharp.text.pdf.PdfReader(PDFFileName))
                 {
-                    retDataTable.Rows.Add(fieldKey, PDFFields.GetField(fieldKey).ToString());
+                    var PDFFields = pdfFile.AcroFields;
+
+                    //Pull the form fields from the PDF
+                    var fields = PDFFields.Fields.Keys.AsEnumerable().ToList();
+                    foreach (string fieldKey in fields)
+                    {
+                        retDataTable.Rows.Add(fieldKey, PDFFields.GetField(fieldKey).ToString());
+                    }
                 }
             }
             catch (Exception) { retDataTable.Rows.Clear(); }
@@ -53,18 +55,23 @@ namespace DBAccess
             
             // FileMode.Create overwrites an existing output file.
             var fs = new System.IO.FileStream(OutputFileName, System.IO.FileMode.Create);
-            ps = new PdfStamper(pr, fs);
-            AcroFields af = ps.AcroFields;
-
-            //Put the data into the pdf form fields
-            foreach (DataRow dr in data.Rows)
+            // Both are closed on every path, also when setting a field throws.
+            using (fs)
+            using (pr)
             {
-                af.SetField(dr.ItemArray[0].ToString(), dr.ItemArray[1].ToString());
+                ps = new PdfStamper(pr, fs);
+                AcroFields af = ps.AcroFields;
+
+                //Put the data into the pdf form fields
+                foreach (DataRow dr in data.Rows)
+                {
+                    af.SetField(dr.ItemArray[0].ToString(), dr.ItemArray[1].ToString());
+                }
+                // The stamper applies flattening when Close writes the file, so this must be set
+                // before Close.
+                ps.FormFlattening = FlattenForm;
+                ps.Close();
             }
-            // The stamper applies flattening when Close writes the file, so this must be set
-            // before Close.
-            ps.FormFlattening = FlattenForm;
-            ps.Close();
         }
         /// <summary>
         /// Empty table in the layout fillForm reads.

@@ -164,6 +164,7 @@ namespace DBAccess
         public override DataSet Query(Queue<string> SQL, Queue<string> TableNames)
         {
             DataSet resultDataSet = new DataSet();
+            string command = "";
             try
             {
                 if (_DBConnection.State != ConnectionState.Open)
@@ -175,16 +176,18 @@ namespace DBAccess
                 while (SQL.Count > 0)
                 {
                     DataTable resultTable = new DataTable("Empty");
-                    string command = SQL.Dequeue();
+                    command = SQL.Dequeue();
                     try
                     {
                         dataAdapter.SelectCommand = new System.Data.SQLite.SQLiteCommand(command, this._DBConnection);
                         dataAdapter.Fill(resultTable);
                         resultTable.TableName = "Result";
                     }
-                    catch (Exception)
+                    catch (Exception DBException)
                     {
                         resultTable.TableName = "Empty";
+                        TableNames.Dequeue();
+                        ErrorReporter.sendErrorReport("Unable to Process SQL Lite DB Query Batch\r\n" + command + "\r\n" + DBException.Message, "", "Application Error");
                     }
                     if (resultTable.TableName != "Empty")
                     {
@@ -196,7 +199,7 @@ namespace DBAccess
             }
             catch (Exception DBException)
             {
-                ErrorReporter.sendErrorReport("Unable to Process SQL Lite DB Query Batch\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
+                ErrorReporter.sendErrorReport("Unable to Process SQL Lite DB Query Batch\r\n" + command + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -231,7 +234,7 @@ namespace DBAccess
             catch (Exception DBException)
             {
                 integerRetryValue = -1;
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -266,7 +269,7 @@ namespace DBAccess
             catch (Exception DBException)
             {
                 dateRetryValue = new System.DateTime(1900, 1, 1);
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -301,7 +304,7 @@ namespace DBAccess
             catch (Exception DBException)
             {
                 stringRetryValue = "Error";
-                ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -556,6 +559,7 @@ namespace DBAccess
                 cmd.CommandText = "vacuum;";
                 cmd.ExecuteNonQuery();
             }
+            _DBConnection.Close();
         }
 
         public override bool TableExists(string TableName)
@@ -567,6 +571,7 @@ namespace DBAccess
             }
             DataTable tableSchema;
             tableSchema = _DBConnection.GetSchema("TABLES", new string[] { null, null, TableName });
+            _DBConnection.Close();
             if (tableSchema.Rows.Count > 0)
             {
                 boolReturnValue = true;
@@ -581,6 +586,7 @@ namespace DBAccess
                 _DBConnection.Open();
             }
             DataTable tableSchema = _DBConnection.GetSchema("Tables");
+            _DBConnection.Close();
             return tableSchema;
         }
     }

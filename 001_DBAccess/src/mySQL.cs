@@ -136,6 +136,7 @@ namespace DBAccess
         public override DataSet Query(Queue<string> SQL, Queue<string> TableNames)
         {
             DataSet Result = new DataSet();
+            String strSQL = "";
             try
             {
                 if (_DBConnection.State != ConnectionState.Open)
@@ -146,16 +147,18 @@ namespace DBAccess
                 while (SQL.Count > 0)
                 {
                     DataTable dtResult = new DataTable("Empty");
-                    String strSQL = SQL.Dequeue();
+                    strSQL = SQL.Dequeue();
                     try
                     {
                         Adapter.SelectCommand = new MySqlCommand(strSQL, _DBConnection);
                         Adapter.Fill(dtResult);
                         dtResult.TableName = "Result";
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         dtResult.TableName = "Empty";
+                        TableNames.Dequeue();
+                        ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + strSQL + "\r\n" + ex.Message, "", "Application Error");
                     }
                     if (dtResult.TableName != "Empty")
                     {
@@ -167,7 +170,7 @@ namespace DBAccess
             }
             catch (Exception ex)
             {
-                ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
+                ErrorReporter.sendErrorReport("Unable to Process MySQL DB Query Batch\r\n" + strSQL + "\r\n" + ex.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -202,7 +205,7 @@ namespace DBAccess
             catch (Exception ex)
             {
                 iReturn = -1;
-                ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -237,7 +240,7 @@ namespace DBAccess
             catch (Exception ex)
             {
                 dtReturn = new DateTime(1900, 1, 1);
-                ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -272,7 +275,7 @@ namespace DBAccess
             catch (Exception ex)
             {
                 strReturn = "Error";
-                ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
+                if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process mySQL Server DB Query\r\n" + SQL + "\r\n" + ex.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
                     _DBConnection.Close();
@@ -524,6 +527,7 @@ namespace DBAccess
                 _DBConnection.Open();
             }
             DataTable Table = _DBConnection.GetSchema("TABLES", new string[] { null, null, TableName });
+            _DBConnection.Close();
             if (Table.Rows.Count > 0)
             {
                 blnResult = true;
@@ -538,6 +542,7 @@ namespace DBAccess
                 _DBConnection.Open();
             }
             DataTable Table = _DBConnection.GetSchema("Tables");
+            _DBConnection.Close();
             return Table;
         }
     }

@@ -134,7 +134,7 @@ namespace UpdateServer
             }
             if (path.StartsWith("/api/2/"))
             {
-                word = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Skip(3).FirstOrDefault();
+                word = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Skip(3).Select(Uri.UnescapeDataString).FirstOrDefault();
                 type = "text/plain";
             }
             else if (!path.EndsWith("/Define") && !path.EndsWith("/syno.php") && !path.EndsWith("/defs.php"))

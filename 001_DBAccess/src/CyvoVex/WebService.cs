@@ -23,11 +23,13 @@ namespace DBAccess.CyvoVex
             try
             {
                 WebRequest Request = WebRequest.Create(_URL);
-                WebResponse Response = Request.GetResponse();
-                Stream ResponseStream = Response.GetResponseStream();
-                StreamReader Reader = new StreamReader(ResponseStream);
-                _WebContent = Reader.ReadToEnd();
-                Reader.Close();
+                using (WebResponse Response = Request.GetResponse())
+                {
+                    Stream ResponseStream = Response.GetResponseStream();
+                    StreamReader Reader = new StreamReader(ResponseStream);
+                    _WebContent = Reader.ReadToEnd();
+                    Reader.Close();
+                }
                 blnSuccess = true;
             }
             catch

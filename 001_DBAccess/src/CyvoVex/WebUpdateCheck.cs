@@ -33,6 +33,7 @@ namespace DBAccess.CyvoVex
             StringBuilder strHash = new StringBuilder();
 
             Byte[] fileData = md5Provider.ComputeHash(HashBytes);
+            md5Provider.Dispose();
 
             foreach (var fileByte in fileData)
             {

@@ -98,7 +98,7 @@ namespace CaldeVan.Data
         {
             if (!DBase.TableExists("Antonym"))
             {
-                string SQL = "CREATE TABLE Antonym (Word NVARCHAR(255), Antonym NVARCHAR(255))";
+                string SQL = "CREATE TABLE Antonym (Word NVARCHAR(255), Antonym NVARCHAR(255), UNIQUE (Word, Antonym))";
                 // The index is only created when the table itself was created.
                 if (DBase.executeDBCommand(SQL))
                 {
@@ -108,7 +108,8 @@ namespace CaldeVan.Data
         }
         /// <summary>
         /// Only new entries add statements, so loaded words write nothing. The batch runs only when
-        /// something is queued. The result is always true.
+        /// something is queued, and once it succeeds the entries are no longer new. The result is
+        /// always true.
         /// </summary>
         public static bool SaveWords()
         {
@@ -127,7 +128,10 @@ namespace CaldeVan.Data
             //Do the actual saving
             if (deleteQ.Count > 0)
             {
-                DBase.executeBatch(deleteQ, false);
+                if (DBase.executeBatch(deleteQ, false))
+                {
+                    foreach (var word in _AntonymWords) word.Value.ForEach(item => item.isNew = false);
+                }
             }
             return true;
         }

@@ -17,16 +17,18 @@ namespace CaldeVan.Data
         {
             try
             {
-                string URL = CheckURL + Word;
+                string URL = CheckURL + Uri.EscapeDataString(Word);
                 System.Net.HttpWebRequest HttpReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
-                System.Net.WebResponse HttpRes = HttpReq.GetResponse();
-                System.IO.Stream ResponseStream = HttpRes.GetResponseStream();
-                System.IO.StreamReader ResponseReader = new System.IO.StreamReader(ResponseStream);
-                string PageContent = ResponseReader.ReadToEnd();
-                ResponseReader.Close();
-                ResponseStream.Close();
-                HttpRes.Close();
-                return PageContent;
+                using (System.Net.WebResponse HttpRes = HttpReq.GetResponse())
+                {
+                    System.IO.Stream ResponseStream = HttpRes.GetResponseStream();
+                    System.IO.StreamReader ResponseReader = new System.IO.StreamReader(ResponseStream);
+                    string PageContent = ResponseReader.ReadToEnd();
+                    ResponseReader.Close();
+                    ResponseStream.Close();
+                    HttpRes.Close();
+                    return PageContent;
+                }
             }
             catch (Exception)
             {

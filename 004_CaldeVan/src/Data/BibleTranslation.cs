@@ -191,7 +191,8 @@ namespace CaldeVan.Data
                 // Replace is case-sensitive, so only the exact search text and its title-case form
                 // are tagged. For example, "lord" tags "lord" and "Lord" but not "LORD".
                 VerseText = VerseText.Replace(Search, "<B>" + Search + "</B>");
-                VerseText = VerseText.Replace(textInfo.ToTitleCase(Search), "<B>" + textInfo.ToTitleCase(Search) + "</B>");
+                // A search already in title case or capitals was tagged by the first Replace.
+                if (textInfo.ToTitleCase(Search) != Search) VerseText = VerseText.Replace(textInfo.ToTitleCase(Search), "<B>" + textInfo.ToTitleCase(Search) + "</B>");
                 R.BeginEdit();
                 R["VerseText"] = VerseText;
                 R.EndEdit();

@@ -127,7 +127,7 @@ namespace CaldeVan.Data
             if (_DBType == "SQLite")
             {
                 DateTime Now = DateTime.Now;
-                return Now.ToString("yyyy-MM-dd") + "T" + DateTime.Now.ToString("HH:mm:ss");
+                return Now.ToString("yyyy-MM-dd") + "T" + Now.ToString("HH:mm:ss");
             }
             return (DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }

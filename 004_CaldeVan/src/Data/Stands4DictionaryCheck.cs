@@ -14,18 +14,20 @@ namespace CaldeVan.Data
             try
             {
 
-                string URL_TWO = URL + Word;
+                string URL_TWO = URL + Uri.EscapeDataString(Word);
                 //create the WebRequest and a HttpWebReqest object
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(URL_TWO);
-                WebResponse response = request.GetResponse();
-                Stream dataStream = response.GetResponseStream();
-                StreamReader reader = new StreamReader(dataStream);
-                string body = reader.ReadToEnd();
-                //clean up
-                reader.Close();
-                dataStream.Close();
-                response.Close();
-                return body;
+                using (WebResponse response = request.GetResponse())
+                {
+                    Stream dataStream = response.GetResponseStream();
+                    StreamReader reader = new StreamReader(dataStream);
+                    string body = reader.ReadToEnd();
+                    //clean up
+                    reader.Close();
+                    dataStream.Close();
+                    response.Close();
+                    return body;
+                }
             }
             catch
             {

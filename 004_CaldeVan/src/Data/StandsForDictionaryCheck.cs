@@ -15,18 +15,20 @@ namespace CaldeVan.Data
             try
             {
 
-                string URL = CheckURL + "uid=" + UID + "&tokenid=" + TokenID + "&word=" + Word;
+                string URL = CheckURL + "uid=" + UID + "&tokenid=" + TokenID + "&word=" + Uri.EscapeDataString(Word);
                 //create the WebRequest and a HttpWebReqest object
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(URL);
-                WebResponse response = request.GetResponse();
-                Stream dataStream = response.GetResponseStream();
-                StreamReader reader = new StreamReader(dataStream);
-                string body = reader.ReadToEnd();
-                //clean up
-                reader.Close();
-                dataStream.Close();
-                response.Close();
-                return body;
+                using (WebResponse response = request.GetResponse())
+                {
+                    Stream dataStream = response.GetResponseStream();
+                    StreamReader reader = new StreamReader(dataStream);
+                    string body = reader.ReadToEnd();
+                    //clean up
+                    reader.Close();
+                    dataStream.Close();
+                    response.Close();
+                    return body;
+                }
             }
             catch (Exception ex)
             {

@@ -81,7 +81,7 @@ namespace CaldeVan.Data
         {
             if (!DBase.TableExists("Synonym"))
             {
-                string TBLCommand = "CREATE TABLE Synonym (Word NVARCHAR(255), Synonym NVARCHAR(255))";
+                string TBLCommand = "CREATE TABLE Synonym (Word NVARCHAR(255), Synonym NVARCHAR(255), UNIQUE (Word, Synonym))";
                 if (DBase.executeDBCommand(TBLCommand))
                 {
                     DBase.executeDBCommand("CREATE INDEX IX_Synonym ON [Synonym](Word ASC)");
@@ -105,7 +105,10 @@ namespace CaldeVan.Data
             }
             if (TheInsertStatements.Count > 0)
             {
-                DBase.executeBatch(TheInsertStatements);
+                if (DBase.executeBatch(TheInsertStatements))
+                {
+                    foreach (KeyValuePair<string, List<SynonymEntry>> Entry in _SynonymWords) Entry.Value.ForEach(Item => Item.isNew = false);
+                }
             }
             return true;
         }

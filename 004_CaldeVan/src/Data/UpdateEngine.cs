@@ -169,7 +169,7 @@ namespace CaldeVan.Data
             {
                 //file has downloaded successfully. 
                 UnzipFile(newFile, BiblePath());
-                if (CheckBible())
+                if (!CheckBible())
                 {
                     try
                     {
@@ -191,7 +191,7 @@ namespace CaldeVan.Data
             {
                 //file has downloaded successfully. 
                 UnzipFile(fileSave, ConcordancePath());
-                if (CheckConcordance())
+                if (!CheckConcordance())
                 {
                     try
                     {
@@ -213,7 +213,7 @@ namespace CaldeVan.Data
             {
                 //file has downloaded successfully. 
                 UnzipFile(newFile, DictionaryPath());
-                if (CheckDictionary())
+                if (!CheckDictionary())
                 {
                     try
                     {

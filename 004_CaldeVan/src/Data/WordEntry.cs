@@ -52,7 +52,7 @@ namespace CaldeVan.Data
         public WordEntry(DataRow row)
         {
             _ID = row.IsNull("ID") ? 0 : row.Field<Int64>("ID");
-            _Word = row.IsNull("ID") ? "" : row.Field<string>("Word");
+            _Word = row.IsNull("Word") ? "" : row.Field<string>("Word");
             // The flag comes from the joined definition: any non-blank text means true. Refresh
             // supplies '' instead of NULL for words without a definition.
             _InDictionary = row.Field<string>("Definition").TrimEnd((char[])null) != string.Empty;

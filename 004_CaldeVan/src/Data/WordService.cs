@@ -245,8 +245,8 @@ namespace CaldeVan.Data
             }
         }
         /// <summary>
-        /// Starts from words that already have definitions. Keeps only those that have no synonym
-        /// entry yet.
+        /// Starts from words that already have definitions. Keeps only those that are not numbers
+        /// and have no synonym entry yet.
         /// </summary>
         private List<string> ThesaurusWordsToCheck()
         {
@@ -254,7 +254,7 @@ namespace CaldeVan.Data
             SynonymService SynonymService = SynonymService.getInstance;
             AntonymService AntonymService = AntonymService.getInstance;
             List<string> WordsAlreadyChecked = (from word in DictionaryService.Dictionary() select word.Word).ToList<string>();
-            WordsAlreadyChecked = RemoveNumerics(WordsAlreadyChecked);
+            WordsAlreadyChecked = WordsAlreadyChecked.Where(word => !int.TryParse(word, out int number)).ToList();
             foreach (string word in WordsAlreadyChecked)
             {
                 if (!SynonymService.Exists(word))
@@ -345,6 +345,7 @@ namespace CaldeVan.Data
                 }
             }
             DictionaryService.SaveWords();
+            SaveWords();
             if (AntonymCount > 0 || SynonymCount > 0)
             {
                 NotifyThesaurusUpdate("Added " + (SynonymCount + AntonymCount).ToString() + " Entries to Thesaurus");

@@ -120,12 +120,12 @@ namespace Tests
         public void WebServiceReadsAPagesTableAndUpdateCheckComparesHashes()
         {
             Assert.True(Server.Port > 0);
-            WebService page = new WebService("http://updates.example/qStudyAid/bibles.php");
+            WebService page = new WebService("https://updates.example/qStudyAid/bibles.php");
             Assert.True(page.Download());
             DataTable table = page.Query();
             Assert.Equal(new[] { "File", "FileName", "HASH", "URL" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal("Bibles.zip", table.Rows[1]["FileName"]);
-            Assert.Equal("http://updates.example/qStudyAid/Bibles.zip", table.Rows[1]["URL"]);
+            Assert.Equal("https://updates.example/qStudyAid/Bibles.zip", table.Rows[1]["URL"]);
             Assert.False(new WebService("http://updates.example/missing.php").Download());
 
             byte[] bytes = System.Text.Encoding.ASCII.GetBytes("abc");

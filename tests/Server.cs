@@ -7,7 +7,8 @@ namespace Tests
 {
     /// <summary>
     /// The update-server and word-service stand-in, started once in this process on a free port
-    /// of this machine and made the default proxy, as http_proxy makes it for the program.
+    /// of this machine and made the default proxy, as http_proxy makes it for the program. This
+    /// process and the programs it starts trust its certificate, which tests/run makes.
     /// </summary>
     public static class Server
     {
@@ -21,7 +22,9 @@ namespace Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            new Thread(() => UpdateServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
+            string tls = Environment.GetEnvironmentVariable("UPDATE_SERVER_TLS");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(tls, "config"));
+            new Thread(() => UpdateServer.Program.Main(new[] { port.ToString(), System.IO.Path.Combine(tls, "server.pfx") })) { IsBackground = true }.Start();
             for (int i = 0; i < 300; i++)
             {
                 try

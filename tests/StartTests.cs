@@ -17,6 +17,7 @@ namespace Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "CaldeVan.exe") { WorkingDirectory = folder, UseShellExecute = false };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["http_proxy"] = Server.Proxy;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             return Process.Start(start);
         }
 

@@ -1,7 +1,9 @@
 // Stand-in for the program's update server and its three word services, which can't be had
 // here. It listens on 127.0.0.1 and is used as the HTTP proxy (http_proxy), so it answers for
 // every host the program names:
-//   updates.example/qStudyAid/bibles.php   the table of data files, and the zips it lists
+//   updates.example/qStudyAid/bibles.php   the table of data files, and the zips it lists; over
+//                                          https only, with the certificate given as the second
+//                                          argument (made by the script tls beside this file)
 //   Define?word=                           the AonWware dictionary service
 //   syno.php, defs.php                     the Stands4 services
 //   /api/2/<key>/<word>/                   the BigHugeLabs thesaurus
@@ -14,8 +16,10 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 
@@ -28,10 +32,13 @@ namespace UpdateServer
         private static string servedFolder;
         private static readonly Dictionary<string, string[]> words = new Dictionary<string, string[]>();
         private static string table;
+        private static X509Certificate2 certificate;
 
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
+            if (args.Length > 1)
+                certificate = new X509Certificate2(args[1], "");
             dataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
             servedFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "served");
             Directory.CreateDirectory(servedFolder);
@@ -45,7 +52,7 @@ namespace UpdateServer
                 File.Delete(zip);
                 using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
                     archive.CreateEntryFromFile(db, name + ".db");
-                string url = "http://updates.example/qStudyAid/" + name + ".zip";
+                string url = "https://updates.example/qStudyAid/" + name + ".zip";
                 rows.Append("<TR><TD>" + id++ + "</TD><TD>" + name + ".db</TD><TD>" + Md5(db) + "</TD><TD>" + url + "</TD></TR>\n");
                 rows.Append("<TR><TD>" + id++ + "</TD><TD>" + name + ".zip</TD><TD>" + Md5(zip) + "</TD><TD>" + url + "</TD></TR>\n");
             }
@@ -96,18 +103,40 @@ namespace UpdateServer
         {
             using (client)
             {
-                NetworkStream stream = client.GetStream();
+                Stream stream = client.GetStream();
                 StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                bool secure = false;
                 string request;
                 while (!string.IsNullOrEmpty(request = reader.ReadLine()))
                 {
                     while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 
+                    // An https request comes as CONNECT; the rest of the connection is TLS, with
+                    // the stand-in's certificate for the host.
+                    if (request.StartsWith("CONNECT "))
+                    {
+                        byte[] established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                        stream.Write(established, 0, established.Length);
+                        SslStream tls = new SslStream(stream);
+                        try
+                        {
+                            tls.AuthenticateAsServer(certificate);
+                        }
+                        catch (Exception)
+                        {
+                            return;
+                        }
+                        stream = tls;
+                        secure = true;
+                        reader = new StreamReader(stream, Encoding.ASCII);
+                        continue;
+                    }
+
                     string[] parts = request.Split(' ');
                     string target = parts.Length > 1 ? parts[1] : "/";
                     Uri uri = new Uri(target.StartsWith("http") ? target : "http://localhost" + target);
                     Console.WriteLine(uri);
-                    byte[] body = Answer(uri, out string type, out int status);
+                    byte[] body = Answer(uri, secure, out string type, out int status);
                     byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") +
                         "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\n\r\n");
                     stream.Write(head, 0, head.Length);
@@ -116,18 +145,18 @@ namespace UpdateServer
             }
         }
 
-        private static byte[] Answer(Uri uri, out string type, out int status)
+        private static byte[] Answer(Uri uri, bool secure, out string type, out int status)
         {
             string path = uri.AbsolutePath;
             string word = Query(uri, "word");
             type = "text/xml; charset=utf-8";
             status = 200;
-            if (path.EndsWith("/bibles.php"))
+            if (path.EndsWith("/bibles.php") && secure)
             {
                 type = "text/html";
                 return Encoding.ASCII.GetBytes(table);
             }
-            if (path.EndsWith(".zip") && Files.Contains(Path.GetFileNameWithoutExtension(path)))
+            if (path.EndsWith(".zip") && Files.Contains(Path.GetFileNameWithoutExtension(path)) && secure)
             {
                 type = "application/zip";
                 return File.ReadAllBytes(Path.Combine(servedFolder, Path.GetFileName(path)));

@@ -25,7 +25,7 @@ namespace CaldeVan.Data
 
         public UpdateEngine()
         {
-            _WebService = new WebService("http://updates.example/qStudyAid/bibles.php");
+            _WebService = new WebService("https://updates.example/qStudyAid/bibles.php");
         }
 
         #endregion

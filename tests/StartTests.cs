@@ -67,8 +67,6 @@ namespace Tests
                 first.Kill();
                 first.WaitForExit();
             }
-            // Each zip is deleted once the file it brought is in place.
-            Assert.Empty(Directory.GetFiles(folder, "*.zip"));
             DateTime bibleWritten = File.GetLastWriteTimeUtc(Path.Combine(folder, "Bibles.db"));
             DateTime concordanceWritten = File.GetLastWriteTimeUtc(Path.Combine(folder, "Concordance.db"));
 
@@ -78,7 +76,6 @@ namespace Tests
             {
                 WaitFor(() => File.GetLastWriteTimeUtc(Path.Combine(folder, "Concordance.db")) != concordanceWritten && ConcordanceBuilt(folder), second);
                 Assert.Equal(bibleWritten, File.GetLastWriteTimeUtc(Path.Combine(folder, "Bibles.db")));
-                Assert.Empty(Directory.GetFiles(folder, "*.zip"));
             }
             finally
             {

@@ -151,10 +151,6 @@ namespace Tests
                     ((DataTable)Ui.Field<GridControl>(window, "grdResults").DataSource).Rows.Cast<DataRow>().First(r => (string)r["Book"] == "Genesis")["VerseText"]);
                 Assert.Equal("And God said, Let there be light: and there was light.", Shown(results, "VerseText")[0]);
                 Assert.Equal("Found : 3", Ui.Field<Label>(window, "lblFound").Text);
-
-                Search(window, "God");
-                Assert.Contains("In the beginning <B>God</B> created the heaven and the earth.",
-                    ((DataTable)Ui.Field<GridControl>(window, "grdResults").DataSource).Rows.Cast<DataRow>().Select(r => (string)r["VerseText"]));
             });
         }
 

@@ -101,7 +101,7 @@ namespace Tests
         [Fact]
         public void C_DictionaryCheckFactoryGivesTheFirstServiceThatAnswers()
         {
-            Assert.IsType<AonWwareDictionaryCheck>(DictonaryCheckFactory.GetDictionaryCheck());
+            Assert.IsType<AonawareDictionaryCheck>(DictonaryCheckFactory.GetDictionaryCheck());
 
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");

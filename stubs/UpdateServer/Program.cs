@@ -4,7 +4,7 @@
 //   updates.example/qStudyAid/bibles.php   the table of data files, and the zips it lists; over
 //                                          https only, with the certificate given as the second
 //                                          argument (made by the script tls beside this file)
-//   Define?word=                           the AonWware dictionary service
+//   Define?word=                           the Aonaware dictionary service
 //   syno.php, defs.php                     the Stands4 services
 //   /api/2/<key>/<word>/                   the BigHugeLabs thesaurus
 // At start it builds Bibles.db, Concordance.db and Dictionary.db from the SQL in data/ and zips

@@ -40,7 +40,7 @@ namespace CaldeVan.Data
             {
                 try
                 {
-                    AonWwareDictionaryCheck DCheckType = new AonWwareDictionaryCheck();
+                    AonawareDictionaryCheck DCheckType = new AonawareDictionaryCheck();
                     if (DCheckType.CheckWord("Test") != null)
                     {
                         Result = DCheckType;

@@ -486,7 +486,7 @@ namespace CaldeVan.Data
                 // number of definitions found.
                 Parallel.ForEach(CheckWords.AsEnumerable(), word =>
                 {
-                    IDictionaryCheck Check = new AonWwareDictionaryCheck();
+                    IDictionaryCheck Check = new AonawareDictionaryCheck();
                     DictionaryEntry entry = Check.CheckWord(word);
                     if (entry != null)
                     {

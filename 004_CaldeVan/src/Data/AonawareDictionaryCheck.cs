@@ -5,7 +5,7 @@ namespace CaldeVan.Data
     /// <summary>
     /// Looks up word definitions from the Aonaware dictionary web service.
     /// </summary>
-    public class AonWwareDictionaryCheck : IDictionaryCheck
+    public class AonawareDictionaryCheck : IDictionaryCheck
     {
         private const string CheckURL = "http://services.aonaware.com/DictService/DictService.asmx/Define?word=";
 

@@ -67,16 +67,16 @@ namespace CaldeVan.Data
             if (antonyms.Rows.Count > 0)
             {
                 var curWord = "";
-                List<AntonymEntry> temp = new List<AntonymEntry>();
-                foreach (var row in antonyms.Rows)
+                List<AntonymEntry> theAntonyms = new List<AntonymEntry>();
+                foreach (DataRow row in antonyms.Rows)
                 {
-                    if (curWord != ((DataRow)row).Field<String>("Word"))
+                    if (curWord != row.Field<String>("Word"))
                     {
-                        curWord = ((DataRow)row).Field<String>("Word");
-                        temp = new List<AntonymEntry>();
-                        _AntonymWords.Add(curWord, temp);
+                        curWord = row.Field<String>("Word");
+                        theAntonyms = new List<AntonymEntry>();
+                        _AntonymWords.Add(curWord, theAntonyms);
                     }
-                    temp.Add(new AntonymEntry((DataRow)row));
+                    theAntonyms.Add(new AntonymEntry(row));
                 }
             }
         }
@@ -113,22 +113,22 @@ namespace CaldeVan.Data
         /// </summary>
         public static bool SaveWords()
         {
-            var deleteQ = new Queue<string>();
+            var insertQ = new Queue<string>();
             foreach (var word in _AntonymWords)
             {
                 foreach (var item in word.Value)
                 {
-                    var delStats = item.SaveCommand();
-                    foreach (var q in delStats)
+                    var insertStats = item.SaveCommand();
+                    foreach (var q in insertStats)
                     {
-                        deleteQ.Enqueue(q);
+                        insertQ.Enqueue(q);
                     }
                 }
             }
             //Do the actual saving
-            if (deleteQ.Count > 0)
+            if (insertQ.Count > 0)
             {
-                if (DBase.executeBatch(deleteQ, false))
+                if (DBase.executeBatch(insertQ, false))
                 {
                     foreach (var word in _AntonymWords) word.Value.ForEach(item => item.isNew = false);
                 }

@@ -47,17 +47,17 @@ namespace CaldeVan.Data
                 long curChapter = 0;
                 BookChapter chapter = new BookChapter();
 
-                foreach (var row in dt.Rows)
+                foreach (DataRow row in dt.Rows)
                 {
-                    if (curChapter != ((DataRow)row).Field<Int64>("Chapter"))
+                    if (curChapter != row.Field<Int64>("Chapter"))
                     {
                         chapter = new BookChapter();
-                        curChapter = ((DataRow)row).Field<Int64>("Chapter");
+                        curChapter = row.Field<Int64>("Chapter");
                         chapter.Chapter = curChapter;
                         Chapters.Add(curChapter, chapter);
                     }
-                    Int64 vNum = ((DataRow)row).Field<Int64>("Verse");
-                    String vString = ((DataRow)row).Field<String>("VerseText");
+                    Int64 vNum = row.Field<Int64>("Verse");
+                    String vString = row.Field<String>("VerseText");
                     
                     chapter.AddVerse(vNum, vString);
                 }

@@ -31,10 +31,10 @@ namespace CaldeVan.Data
             _Books = new SortedDictionary<Int64, String>();
             if (books.Rows.Count > 0)
             {
-                foreach (var row in books.Rows)
+                foreach (DataRow row in books.Rows)
                 {
                     // A duplicate ID in the table makes Add throw.
-                    _Books.Add(((DataRow)row).Field<Int64>("ID"), ((DataRow)row).Field<String>("BookName"));
+                    _Books.Add(row.Field<Int64>("ID"), row.Field<String>("BookName"));
                 }
                 // SortedDictionary keeps keys ascending, so Last is the largest ID. After seeding
                 // it is 66, and the next AddBook gets 67.

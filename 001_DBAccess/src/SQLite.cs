@@ -217,7 +217,7 @@ namespace DBAccess
 
         public override int getScalarInteger(string SQL, bool senderrorAlert = true)
         {
-            int integerRetryValue = -1;
+            int integerReturnValue = -1;
             SQLiteCommand scalarCommand = new SQLiteCommand();
             try
             {
@@ -228,12 +228,12 @@ namespace DBAccess
                 scalarCommand.Connection = this._DBConnection;
                 scalarCommand.CommandType = CommandType.Text;
                 scalarCommand.CommandText = SQL;
-                integerRetryValue = Convert.ToInt32(scalarCommand.ExecuteScalar());
+                integerReturnValue = Convert.ToInt32(scalarCommand.ExecuteScalar());
                 _DBConnection.Close();
             }
             catch (Exception DBException)
             {
-                integerRetryValue = -1;
+                integerReturnValue = -1;
                 if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
@@ -247,12 +247,12 @@ namespace DBAccess
                     _DBConnection.Close();
                 }
             }
-            return integerRetryValue;
+            return integerReturnValue;
         }
 
         public override DateTime getScalarDate(string SQL, bool senderrorAlert = true)
         {
-            DateTime dateRetryValue = new System.DateTime(1900, 1, 1);
+            DateTime dateReturnValue = new System.DateTime(1900, 1, 1);
             SQLiteCommand scalarCommand = new SQLiteCommand();
             try
             {
@@ -263,12 +263,12 @@ namespace DBAccess
                 scalarCommand.Connection = this._DBConnection;
                 scalarCommand.CommandType = CommandType.Text;
                 scalarCommand.CommandText = SQL;
-                dateRetryValue = Convert.ToDateTime(scalarCommand.ExecuteScalar());
+                dateReturnValue = Convert.ToDateTime(scalarCommand.ExecuteScalar());
                 _DBConnection.Close();
             }
             catch (Exception DBException)
             {
-                dateRetryValue = new System.DateTime(1900, 1, 1);
+                dateReturnValue = new System.DateTime(1900, 1, 1);
                 if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
@@ -282,12 +282,12 @@ namespace DBAccess
                     _DBConnection.Close();
                 }
             }
-            return dateRetryValue;
+            return dateReturnValue;
         }
 
         public override string getScalarString(string SQL, bool senderrorAlert = true)
         {
-            string stringRetryValue;
+            string stringReturnValue;
             SQLiteCommand scalarCommand = new SQLiteCommand();
             try
             {
@@ -298,12 +298,12 @@ namespace DBAccess
                 scalarCommand.Connection = this._DBConnection;
                 scalarCommand.CommandType = CommandType.Text;
                 scalarCommand.CommandText = SQL;
-                stringRetryValue = Convert.ToString(scalarCommand.ExecuteScalar());
+                stringReturnValue = Convert.ToString(scalarCommand.ExecuteScalar());
                 _DBConnection.Close();
             }
             catch (Exception DBException)
             {
-                stringRetryValue = "Error";
+                stringReturnValue = "Error";
                 if (senderrorAlert) ErrorReporter.sendErrorReport("Unable to Process SQL Server DB Query\r\n" + SQL + "\r\n" + DBException.Message, "", "Application Error");
                 if (_DBConnection.State != ConnectionState.Closed)
                 {
@@ -317,7 +317,7 @@ namespace DBAccess
                     _DBConnection.Close();
                 }
             }
-            return stringRetryValue;
+            return stringReturnValue;
         }
 
         public override int executeAutoIncInsertCommand(string SQL)
@@ -517,7 +517,7 @@ namespace DBAccess
 
         public override bool executeDBCommand(string SQL)
         {
-            return executeDBCommand((System.Data.Common.DbCommand)new SQLiteCommand(SQL));
+            return executeDBCommand(new SQLiteCommand(SQL));
         }
 
         public override int executeDBCommandRowsAffected(string SQL)

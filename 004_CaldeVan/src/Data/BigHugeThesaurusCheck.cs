@@ -20,8 +20,8 @@ namespace CaldeVan.Data
         {
             try
             {
-                string URL = "http://words.bighugelabs.com/api/2/" + APIKey + "/" + Uri.EscapeDataString(Word) + "/";
-                System.Net.HttpWebRequest HttpReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
+                string WordURL = URL + APIKey + "/" + Uri.EscapeDataString(Word) + "/";
+                System.Net.HttpWebRequest HttpReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(WordURL);
                 using (System.Net.WebResponse HttpRes = HttpReq.GetResponse())
                 {
                     System.IO.Stream ResponseStream = HttpRes.GetResponseStream();
@@ -78,14 +78,14 @@ namespace CaldeVan.Data
         /// </summary>
         public BigHugeLabsResult CheckWord(string Word)
         {
-            string Result = this.getWebResult(Word);
-            BigHugeLabsResult Result1 = null;
-            if (Result.Length > 0)
+            string PageContent = this.getWebResult(Word);
+            BigHugeLabsResult Result = null;
+            if (PageContent.Length > 0)
             {
                 try
                 {
-                    Result1 = new BigHugeLabsResult(Word);
-                    List<string> Lines = System.Text.RegularExpressions.Regex.Split(Result, @"\n").ToList();
+                    Result = new BigHugeLabsResult(Word);
+                    List<string> Lines = System.Text.RegularExpressions.Regex.Split(PageContent, @"\n").ToList();
                     // i advances only when a line is kept, so removing at i does not skip the line
                     // that moves into its place.
                     for (int i = 0; i < Lines.Count; )
@@ -102,8 +102,8 @@ namespace CaldeVan.Data
                     string[] ResultLines = Lines.ToArray();
                     if (Lines.Count > 0)
                     {
-                        Result1.PartofSpeech = getPartofSpeech(ResultLines[0]);
-                        Result1.Synonyms = getSynonyms(ResultLines);
+                        Result.PartofSpeech = getPartofSpeech(ResultLines[0]);
+                        Result.Synonyms = getSynonyms(ResultLines);
                     }
                     else
                     {
@@ -112,10 +112,10 @@ namespace CaldeVan.Data
                 }
                 catch
                 {
-                    Result1 = null;
+                    Result = null;
                 }
             }
-            return Result1;
+            return Result;
         }
     }
 }

@@ -32,13 +32,13 @@ namespace CaldeVan.Data
                 }
                 for (int i = 0; i < Synonyms.Count; i++)
                 {
-                    string Word1 = Synonyms[i];
-                    Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Word1.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");
+                    string Synonym = Synonyms[i];
+                    Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Synonym.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");
                     for (int n = 0; n < Synonyms.Count; n++)
                     {
                         if (n != i)
                         {
-                            Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Word1.TrimEnd().Replace("'", "''") + "','" + Synonyms[n].TrimEnd().Replace("'", "''") + "')");
+                            Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Synonym.TrimEnd().Replace("'", "''") + "','" + Synonyms[n].TrimEnd().Replace("'", "''") + "')");
                         }
                     }
                 }

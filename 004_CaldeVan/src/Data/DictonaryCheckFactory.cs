@@ -40,17 +40,17 @@ namespace CaldeVan.Data
             {
                 try
                 {
-                    AonawareDictionaryCheck DCheckType = new AonawareDictionaryCheck();
-                    if (DCheckType.CheckWord("Test") != null)
+                    AonawareDictionaryCheck AonawareCheck = new AonawareDictionaryCheck();
+                    if (AonawareCheck.CheckWord("Test") != null)
                     {
-                        Result = DCheckType;
+                        Result = AonawareCheck;
                     }
                     else
                     {
-                        StandsForDictionaryCheck DCheckType1 = new StandsForDictionaryCheck();
-                        if (DCheckType1.CheckWord("Test") != null)
+                        StandsForDictionaryCheck StandsForCheck = new StandsForDictionaryCheck();
+                        if (StandsForCheck.CheckWord("Test") != null)
                         {
-                            Result = DCheckType1;
+                            Result = StandsForCheck;
                         }
                     }
                 }

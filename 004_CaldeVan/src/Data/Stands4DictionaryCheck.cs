@@ -14,9 +14,9 @@ namespace CaldeVan.Data
             try
             {
 
-                string URL_TWO = URL + Uri.EscapeDataString(Word);
+                string WordURL = URL + Uri.EscapeDataString(Word);
                 //create the WebRequest and a HttpWebReqest object
-                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(URL_TWO);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(WordURL);
                 using (WebResponse response = request.GetResponse())
                 {
                     Stream dataStream = response.GetResponseStream();
@@ -145,52 +145,52 @@ namespace CaldeVan.Data
 
         public List<string> SynonymSaveCommands()
         {
-            List<string> Synonyms1 = new List<string>();
+            List<string> Commands = new List<string>();
             if (this.Synonyms.Count > 0)
             {
                 foreach (string Synonym in Synonyms)
                 {
-                    Synonyms1.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Word.TrimEnd().Replace("'", "''") + "','" + Synonym.TrimEnd().Replace("'", "''") + "')");      
+                    Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Word.TrimEnd().Replace("'", "''") + "','" + Synonym.TrimEnd().Replace("'", "''") + "')");      
                 }
                 for (int x = 0; x < Synonyms.Count; x++)
                 {
-                    string temp = Synonyms[x];
-                    Synonyms1.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + temp.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");      
+                    string Synonym = Synonyms[x];
+                    Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Synonym.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");      
                     for (int y = 0; y < Synonyms.Count; y++)
                     {
                         if (y != x)
                         {
-                            Synonyms1.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + temp.TrimEnd().Replace("'", "''") + "','" + Synonyms[y].TrimEnd().Replace("'", "''") + "')");      
+                            Commands.Add("INSERT OR REPLACE INTO Synonym (Word,Synonym) VALUES ('" + Synonym.TrimEnd().Replace("'", "''") + "','" + Synonyms[y].TrimEnd().Replace("'", "''") + "')");      
                         }
                     }
                 }
             }
-            return Synonyms1;
+            return Commands;
         }
 
         public List<string> AntonymSaveCommands()
         {
-            List<string> Antonyms1 = new List<string>();
+            List<string> Commands = new List<string>();
             if (Antonyms.Count > 0)
             {
                 foreach (string Antonym in Antonyms)
                 {
-                    Antonyms1.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + Word.TrimEnd().Replace("'", "''") + "','" + Antonym.TrimEnd().Replace("'", "''") +"')");
+                    Commands.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + Word.TrimEnd().Replace("'", "''") + "','" + Antonym.TrimEnd().Replace("'", "''") +"')");
                 }
                 for (int x = 0; x < Antonyms.Count; x++)
                 {
-                    string temp = Antonyms[x];
-                    Antonyms1.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + temp.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");
+                    string Antonym = Antonyms[x];
+                    Commands.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + Antonym.TrimEnd().Replace("'", "''") + "','" + Word.TrimEnd().Replace("'", "''") + "')");
                     for (int y = 0; y < Antonyms.Count; y++)
                     {
                         if (y != x)
                         {
-                            Antonyms1.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + temp.TrimEnd().Replace("'", "''") + "','" + Antonyms[y].TrimEnd().Replace("'", "''") + "')");
+                            Commands.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + Antonym.TrimEnd().Replace("'", "''") + "','" + Antonyms[y].TrimEnd().Replace("'", "''") + "')");
                         }
                     }
                 }
             }
-            return Antonyms1;
+            return Commands;
         }
 
         public DictionaryEntry DictionaryEntry

@@ -43,15 +43,15 @@ namespace CaldeVan.Data
         /// </summary>
         public List<string> SaveCommand()
         {
-            var t = new List<string>();
+            var theCommands = new List<string>();
             if (this.isNew)
             {
                 // Trailing spaces are trimmed and single quotes are doubled so the text stays
                 // inside the SQL string literal.
-                t.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + _Word.TrimEnd().Replace("'", "''") + "','" + _Antonym.TrimEnd().Replace("'", "''") + "')");
-                t.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + _Antonym.TrimEnd().Replace("'", "''") + "','" + _Word.TrimEnd().Replace("'", "''") + "')");
+                theCommands.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + _Word.TrimEnd().Replace("'", "''") + "','" + _Antonym.TrimEnd().Replace("'", "''") + "')");
+                theCommands.Add("INSERT OR REPLACE INTO Antonym (Word,Antonym) VALUES ('" + _Antonym.TrimEnd().Replace("'", "''") + "','" + _Word.TrimEnd().Replace("'", "''") + "')");
             }
-            return t;
+            return theCommands;
         }
 	}
 }

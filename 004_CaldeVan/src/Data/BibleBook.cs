@@ -116,33 +116,33 @@ namespace CaldeVan.Data
         /// </summary>
         public Dictionary<string, List<ConcordanceEntry>> GetConcordanceEntries()
         {
-            var temp = new Dictionary<string, List<ConcordanceEntry>>();
+            var entries = new Dictionary<string, List<ConcordanceEntry>>();
             foreach (var chpt in Chapters)
             {
                 var verseList = new List<VerseConcordanceEntry>();
-                var tList = chpt.Value.WordList();
+                var chapterWords = chpt.Value.WordList();
                 // Parallel.ForEach returns only after every item is stamped, so the entries added
                 // below already carry BibleID and Book.
-                Parallel.ForEach(tList, word =>
+                Parallel.ForEach(chapterWords, word =>
                 {
                     word.BibleID = _BibleID;
                     word.Book = _BookID;
                 });
 
-                verseList.AddRange(tList);
+                verseList.AddRange(chapterWords);
 
                 foreach (var word in verseList)
                 {
-                    if (!temp.ContainsKey(word.Word))
+                    if (!entries.ContainsKey(word.Word))
                     {
-                        temp.Add(word.Word, new List<ConcordanceEntry>());
+                        entries.Add(word.Word, new List<ConcordanceEntry>());
                     }
                     var newEntry = new ConcordanceEntry(chpt.Key, word.Verse, _BibleID, _BookID);
 
-                    temp[word.Word].Add(newEntry);
+                    entries[word.Word].Add(newEntry);
                 }
             }
-            return temp;
+            return entries;
         }
 
         public int CompareTo(BibleBook other)

@@ -112,15 +112,15 @@ namespace CaldeVan.Data
                 HighBookID = _Books.Keys.Last();
 
 
-                var db_I = new Queue<string>();
+                var inserts = new Queue<string>();
 
                 foreach (var book in _Books)
                 {
                     // Single quotes are doubled to keep each name inside the SQL literal.
-                    db_I.Enqueue("INSERT INTO BibleBooks (ID, BookName) VALUES (" + book.Key + ",'" + book.Value.Replace("'", "''") + "')");
+                    inserts.Enqueue("INSERT INTO BibleBooks (ID, BookName) VALUES (" + book.Key + ",'" + book.Value.Replace("'", "''") + "')");
                 }
 
-                db.executeBatch(db_I, false);
+                db.executeBatch(inserts, false);
             }
 
             // Names follow ID order because they come from the sorted values. AddBook appends, and

@@ -92,8 +92,8 @@ namespace CaldeVan.Data
         public bool CheckBible()
         {
             bool result = false;
-            string BiblePath1 = BiblePath();
-            if (!File.Exists(BiblePath1))
+            string FilePath = BiblePath();
+            if (!File.Exists(FilePath))
             {
                 result = true;
             }
@@ -102,7 +102,7 @@ namespace CaldeVan.Data
                 try
                 {
 
-                    result = CheckFile(BiblePath1, _BibleRow.Field<string>("HASH"));
+                    result = CheckFile(FilePath, _BibleRow.Field<string>("HASH"));
                 }
                 catch
                 {
@@ -115,8 +115,8 @@ namespace CaldeVan.Data
         public bool CheckConcordance()
         {
             bool result = false;
-            string ConcordancePath1 = ConcordancePath();
-            if (!File.Exists(ConcordancePath1))
+            string FilePath = ConcordancePath();
+            if (!File.Exists(FilePath))
             {
                 result = true;
             }
@@ -124,7 +124,7 @@ namespace CaldeVan.Data
             {
                 try
                 {
-                    result = CheckFile(ConcordancePath1, _ConcordanceRow.Field<string>("HASH"));
+                    result = CheckFile(FilePath, _ConcordanceRow.Field<string>("HASH"));
                 }
                 catch
                 {
@@ -138,8 +138,8 @@ namespace CaldeVan.Data
         public bool CheckDictionary()
         {
             bool result = false;
-            string DictionaryPath1 = DictionaryPath();
-            if (!File.Exists(DictionaryPath1))
+            string FilePath = DictionaryPath();
+            if (!File.Exists(FilePath))
             {
                 result = true;
             }
@@ -148,7 +148,7 @@ namespace CaldeVan.Data
                 try
                 {
 
-                    result = CheckFile(DictionaryPath1, _DictionaryRow.Field<string>("HASH"));
+                    result = CheckFile(FilePath, _DictionaryRow.Field<string>("HASH"));
                 }
                 catch
                 {

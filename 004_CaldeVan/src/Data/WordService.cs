@@ -434,13 +434,13 @@ namespace CaldeVan.Data
             if (dlg.FileName != string.Empty)
             {
                 DictionaryService dictionaryService = DictionaryService.getInstance;
-                Eastons Eustus = new Eastons(dlg.FileName);
-                Eustus.Import();
-                int entriesCount = Eustus.TheDictionary.Count;
+                Eastons eastons = new Eastons(dlg.FileName);
+                eastons.Import();
+                int entriesCount = eastons.TheDictionary.Count;
 
                 int index;
                 WordEntry newEntry;
-                foreach (DictionaryEntry x in Eustus.TheDictionary)
+                foreach (DictionaryEntry x in eastons.TheDictionary)
                 {
                     dictionaryService.AddEntry(x);
                     index = WordService.Index(x.Word);

@@ -487,8 +487,7 @@ namespace DBAccess
 
         public override bool executeDBCommand(string SQL)
         {
-            MySqlCommand DBCommand = new MySqlCommand(SQL);
-            return executeDBCommand(DBCommand);
+            return executeDBCommand(new MySqlCommand(SQL));
         }
 
         public override int executeDBCommandRowsAffected(string SQL)

@@ -380,8 +380,7 @@ namespace CaldeVan
 
         private CaldeVan.Data.BibleTranslation LoadBibleTranslation(string Translation)
         {
-            CaldeVan.Data.BibleTranslation bible = new CaldeVan.Data.BibleTranslation(Translation);
-            return bible;
+            return new CaldeVan.Data.BibleTranslation(Translation);
         }
 
         private void BindSearchResults()

@@ -137,7 +137,7 @@ namespace CaldeVan.Data
             WordService.Refresh();
         }
 
-        private bool isNumeric(String Key) {int OutVal; bool Result = false; Result = int.TryParse(Key, out OutVal); return Result;}
+        private bool isNumeric(String Key) {int OutVal; return int.TryParse(Key, out OutVal);}
         
         /// <summary>
         /// Drops keys that start with a digit followed by a non-digit. For example, "3rd" is
@@ -170,8 +170,7 @@ namespace CaldeVan.Data
         /// </summary>
         public ConcordanceSearchResult Search(String Search)
         {
-            ConcordanceSearchResult Result = new ConcordanceSearchResult(Search);
-            Result = Concordance.Search(Search);
+            ConcordanceSearchResult Result = Concordance.Search(Search);
 
             System.Globalization.CultureInfo MyCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Globalization.TextInfo textInfo = MyCulture.TextInfo;

@@ -115,7 +115,7 @@ namespace CaldeVan.Data
             string DBFileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + _DBName + ".db";
             if (!File.Exists(DBFileName))
             {
-                SetupSQLite Setup = new SetupSQLite(DBFileName);
+                new SetupSQLite(DBFileName);
             }
         }
         /// <summary>

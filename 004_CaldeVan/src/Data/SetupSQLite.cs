@@ -15,7 +15,7 @@ namespace CaldeVan.Data
             // kept.
             if (!File.Exists(_Database))
             {
-                SQLite DBase = new SQLite(_Database);
+                new SQLite(_Database);
             }
         }
     }

@@ -439,7 +439,6 @@ namespace CaldeVan.Data
                 int entriesCount = eastons.TheDictionary.Count;
 
                 int index;
-                WordEntry newEntry;
                 foreach (DictionaryEntry x in eastons.TheDictionary)
                 {
                     dictionaryService.AddEntry(x);
@@ -451,9 +450,6 @@ namespace CaldeVan.Data
                     }
                     else
                     {
-                        newEntry = new WordEntry(0, x.Word);
-                        newEntry.InDictionary = true;
-                        newEntry.isNew = true;
                         this.AddWord(x.Word);
                     }
                 }
@@ -476,7 +472,6 @@ namespace CaldeVan.Data
             List<string> CheckWords = DictionaryWordsToCheck();
             int Count;
             int index;
-            WordEntry newWord;
 
             if (CheckWords.Count > 0)
             {
@@ -506,9 +501,6 @@ namespace CaldeVan.Data
                     }
                     else
                     {
-                        newWord = new WordEntry(0, entry.Word);
-                        newWord.InDictionary = true;
-                        newWord.isNew = true;
                         this.AddWord(entry.Word);
                     }
                 }

@@ -37,9 +37,9 @@ namespace CaldeVan.Data
         {
             _ID = ID;
             _InDictionary = false;
-            // A null separator array trims trailing whitespace. Lookups in WordService normalise
-            // their argument the same way, so "Grace " and "grace" match.
-            _Word = theWord.TrimEnd((char[])null).ToLower();
+            // Trailing whitespace is trimmed. Lookups in WordService normalise their argument the
+            // same way, so "Grace " and "grace" match.
+            _Word = theWord.TrimEnd().ToLower();
             // ID 0 means the word has no database row yet. Marking it new and dirty makes
             // SaveWords issue an INSERT for it.
             if (_ID == 0)
@@ -55,7 +55,7 @@ namespace CaldeVan.Data
             _Word = row.IsNull("Word") ? "" : row.Field<string>("Word");
             // The flag comes from the joined definition: any non-blank text means true. Refresh
             // supplies '' instead of NULL for words without a definition.
-            _InDictionary = row.Field<string>("Definition").TrimEnd((char[])null) != string.Empty;
+            _InDictionary = row.Field<string>("Definition").TrimEnd() != string.Empty;
             if (_ID == 0)
             {
                 _isNew = true;
@@ -78,12 +78,12 @@ namespace CaldeVan.Data
             if (_isNew)
             {
                 strSQL.Append("INSERT INTO WordList (Word,InDictionary) VALUES (");
-                strSQL.Append("'" + this.Word.TrimEnd((char[])null).Replace("'","''") + "',");
+                strSQL.Append("'" + this.Word.TrimEnd().Replace("'","''") + "',");
                 strSQL.Append(_InDictionary? "1)" : "0)");
             }
             else
             {
-                strSQL.Append("UPDATE WordList SET Word = '" + this.Word.TrimEnd((char[])null).Replace("'","''") + "',");
+                strSQL.Append("UPDATE WordList SET Word = '" + this.Word.TrimEnd().Replace("'","''") + "',");
                 strSQL.Append("InDictionary = ");
                 strSQL.Append(_InDictionary? "1 " : "0 ");
                 strSQL.Append("WHERE ID = " + _ID.ToString());

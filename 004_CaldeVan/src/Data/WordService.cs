@@ -155,7 +155,7 @@ namespace CaldeVan.Data
         public static bool Exists(string FindWord)
         {
             var Query = from word in _Words
-                        where word.Word == FindWord.TrimEnd((char[])null).ToLower()
+                        where word.Word == FindWord.TrimEnd().ToLower()
                         select word;
             return (Query.Any());
         }
@@ -180,7 +180,7 @@ namespace CaldeVan.Data
             bool blnFound = false;
             while (i < _Words.Count() && !blnFound)
             {
-                if (_Words[i].Word == FindWord.ToLower().TrimEnd((char[])null))
+                if (_Words[i].Word == FindWord.ToLower().TrimEnd())
                 {
                     blnFound = true;
                 }

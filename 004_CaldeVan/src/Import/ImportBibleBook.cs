@@ -7,7 +7,7 @@ using System.Data;
 namespace CaldeVan.Import {
     public class ImportBibleBook {
         private string _Name = null;
-        private int _ChapterCount = new int();
+        private int _ChapterCount = 0;
         private DataTable _Content = null;
 
         public ImportBibleBook(string BookName) {

@@ -5,7 +5,7 @@ namespace DBAccess
     public class FormModeEventArgs : EventArgs
     {
         public String Mode;
-        public FormModeEventArgs(String Mode = "READ")
+        public FormModeEventArgs(String Mode = FormModeMonitor.READ)
         {
             this.Mode = Mode;
         }
